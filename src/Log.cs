@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Log : MonoBehaviour
+{
+    public int pontuacao;
+}

@@ -87,7 +87,7 @@ Quadros(1, 0.1f);
 Mostra($"sprites dos alimentos: {maca.alimento.GetComponent<SpriteRenderer>().sprite.name}, {salgadinho.alimento.GetComponent<SpriteRenderer>().sprite.name}; fundo: {imagemFundo.overrideSprite.name}");
 jogador.transform.position = new Vector3(0.5f, 0, 0);
 Quadros(1, 0.1f, KeyCode.LeftControl);
-Mostra($"Ctrl perto da maçã: '{maca.descricao.text}', longe do salgadinho: '{salgadinho.descricao.text}'");
+Mostra($"Ctrl perto da maçã: '{maca.descricao.text}'");
 Quadros(1, 0.1f, KeyCode.F2);
 Mostra($"F2: câmera muda = {somCamera.mute}");
 Host.Collide(jogador, moeda);
@@ -112,7 +112,9 @@ log.addLog(new LogPlatRow(DateTime.Now.ToString(), -1, 1, 0, 0, 1, log.pontuacao
 gerenciador.quantidadeColetada = 2;
 
 jogador.transform.position = new Vector3(6, 3, 0);
-Quadros(14, 1);
+Quadros(1, 1, KeyCode.LeftControl);
+Mostra($"Ctrl longe dos alimentos: '{maca.descricao.text}', '{salgadinho.descricao.text}'");
+Quadros(13, 1);
 Mostra($"cronômetro: {cronometro.contador.text}; câmera em ({camera.transform.position.x:0.0}, {camera.transform.position.y:0.0})");
 Mostra($"depois de 15 s: água existe: {GameObject.Find("Agua") != null}, maçã existe: {GameObject.Find("Alimento0") != null}");
 while (SceneManager.loadedScene == null)

@@ -26,7 +26,7 @@ public class CameraFollow : MonoBehaviour
 	    // SmoothDamp result directly.
 	    this.transform.position = Vector3.Slerp(this.transform.position, targetPosition, Time.time);
 
-      if(Input.GetKey(KeyCode.F2)){
+      if(Input.GetKeyDown(KeyCode.F2)){
         if(this.gameObject.GetComponent<AudioSource>().mute){
           this.gameObject.GetComponent<AudioSource>().mute = false;
         }else{

@@ -83,7 +83,7 @@ public class TelaInventario : MonoBehaviour
       sairTela = true; 
       // If the entry for this stage is this same object, nothing is spawned or destroyed; only
       // sairTela is set, and Update then deactivates the object on the next frame.
-      if (proximaTela[fase] !=  gameObject) {
+      if (proximaTela != null && proximaTela[fase] !=  gameObject) {
         Instantiate(proximaTela[fase]);
         proximaTela = null;
         Destroy(gameObject);

@@ -40,6 +40,7 @@ public class TelaResposta : MonoBehaviour {
 		// including null, shows the incorrect-answer layout.
 		feedbackResposta = Gerenciador2.estadoAtual;
 		setAll ();
+		buttonProsseguir.onClick.RemoveListener (exit);
 		buttonProsseguir.onClick.AddListener (exit);
 	}
 	void setAll(){

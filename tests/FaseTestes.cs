@@ -127,7 +127,7 @@ public class CameraFollowTestes : Cena
         Quadros(30, 0.5f);
         Assert.Equal(4, camera.transform.position.x, 2);
         Assert.Equal(3, camera.transform.position.y, 2);
-        Quadros(1, 0.1f, KeyCode.F2);
+        Quadros(2, 0.1f, KeyCode.F2);
         Assert.True(som.mute);
         Quadros(1, 0.1f);
         Quadros(1, 0.1f, KeyCode.F2);

@@ -27,7 +27,7 @@ public class AlertaVu : MonoBehaviour {
 		string2 = "cor20";
 		cor1 = Resources.Load<Sprite>(string1);
 		cor2 = Resources.Load<Sprite>(string2);
-		(fundo.GetComponent<Image>() as Image).overrideSprite = cor1;
+		fundo.GetComponent<Image>().overrideSprite = cor1;
 		slider = this.gameObject.GetComponentInParent<Slider>();
     }
 
@@ -45,11 +45,11 @@ public class AlertaVu : MonoBehaviour {
 		public void TrocaCor(){
 				// If the sprite is neither cor1 nor cor2, nothing changes and timeLeft is not
 				// reset.
-				if((fundo.GetComponent<Image>() as Image).overrideSprite as Sprite == cor2){
-					(fundo.GetComponent<Image>()as Image).overrideSprite = cor1;
+				if(fundo.GetComponent<Image>().overrideSprite == cor2){
+					fundo.GetComponent<Image>().overrideSprite = cor1;
 					timeLeft = max_time;
-				}else if((fundo.GetComponent<Image>()as Image).overrideSprite as Sprite == cor1){
-						(fundo.GetComponent<Image>()as Image).overrideSprite = cor2;
+				}else if(fundo.GetComponent<Image>().overrideSprite == cor1){
+						fundo.GetComponent<Image>().overrideSprite = cor2;
 						timeLeft = max_time;
 				}
 		}
@@ -62,7 +62,7 @@ public class AlertaVu : MonoBehaviour {
 					TrocaCor();
 					fundo.GetComponent<AudioSource>().Play();
 			}else{
-				(fundo.GetComponent<Image>()as Image).overrideSprite = cor1;
+				fundo.GetComponent<Image>().overrideSprite = cor1;
 				fundo.GetComponent<AudioSource>().Stop();
 			}
 		}
